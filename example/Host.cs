@@ -64,8 +64,9 @@ public static class Host {
 		string rest = words.Length > 1 ? words[1] : string.Empty;
 		switch (words[0]) {
 			case "press":
-				string[] call = rest.Substring(rest.IndexOf('.') + 1).Split(' ', 2);
-				object result = Find(rest.Substring(0, rest.IndexOf('.'))).SendMessage(call[0], call.Length > 1 ? call[1] : null);
+				int dot = rest.IndexOf('.');
+				string[] call = rest.Substring(dot + 1).Split(' ', 2);
+				object result = Find(rest.Substring(0, dot)).SendMessage(call[0], call.Length > 1 ? call[1] : null);
 				if (result != null) Console.WriteLine(result);
 				break;
 			case "set":
