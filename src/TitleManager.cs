@@ -184,19 +184,19 @@ public class TitleManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Play and ranking button volumes are multiplied in place, so calls compound. Starting at 1
-	/// with soundvolume 0.5, two calls leave 0.25. The two shared button sounds are set outright.
+	/// Sets the play, ranking and the two shared button sounds to the saved sound volume, so
+	/// calling it again leaves them the same.
 	/// </summary>
 	public void AdjustSoundVolume(){
 		float soundvolume = PlayerPrefs.GetFloat("soundvolume", 1f);
 		PlayerPrefs.SetFloat("soundvolume",soundvolume) ;
 		Debug.Log(soundvolume);
 		if(isIPad) {
-			playButtoniPad.GetComponent<AudioSource> ().volume *= soundvolume;
+			playButtoniPad.GetComponent<AudioSource> ().volume = 1f * soundvolume;
 		}else {
-			playButton.GetComponent<AudioSource> ().volume *= soundvolume;
+			playButton.GetComponent<AudioSource> ().volume = 1f * soundvolume;
 		}
-		rankingButton.GetComponent<AudioSource> ().volume *= soundvolume;
+		rankingButton.GetComponent<AudioSource> ().volume = 1f * soundvolume;
 		GameObject.Find("BubbleButtonSound").GetComponent<AudioSource> ().volume = 1f * soundvolume;
 	
 		GameObject.Find("ButtonSound").GetComponent<AudioSource> ().volume = 1f * soundvolume;

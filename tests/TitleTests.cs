@@ -65,7 +65,7 @@ public class TitleTests : SceneTest {
 	}
 
 	[Fact]
-	public void IPad_ScalesButtons_SwapsPlayButton_AndButtonVolumesCompound() {
+	public void IPad_ScalesButtons_SwapsPlayButton_AndButtonVolumesMatchSetting() {
 		SystemInfo.deviceModel = "iPad8,1";
 		PlayerPrefs.SetFloat("soundvolume", 0.5f);
 		Host.Launch();
@@ -76,8 +76,8 @@ public class TitleTests : SceneTest {
 		Assert.Equal(0.5f, Get<AudioSource>("PlayButtoniPad").volume);
 
 		Get<TitleManager>("TitleManager").AdjustSoundVolume();
-		Assert.Equal(0.25f, Get<AudioSource>("PlayButtoniPad").volume);
-		Assert.Equal(0.25f, Get<AudioSource>("RankingButton").volume);
+		Assert.Equal(0.5f, Get<AudioSource>("PlayButtoniPad").volume);
+		Assert.Equal(0.5f, Get<AudioSource>("RankingButton").volume);
 		Assert.Equal(0.5f, Get<AudioSource>("ButtonSound").volume);
 		Assert.Equal(0.5f, Get<AudioSource>("BubbleButtonSound").volume);
 	}
@@ -264,6 +264,7 @@ public class TitleTests : SceneTest {
 		Assert.Equal(1f, Get<AudioSource>("ButtonSound").volume);
 		Host.Run("press SettingViewDirector.CloseButtonPressed");
 		Assert.Equal(0.5f, Get<AudioSource>("ButtonSound").volume);
+		Assert.Equal(0.5f, Get<AudioSource>("PlayButton").volume);
 		Assert.Equal(-1427f, Get<Transform>("SettingPanel").position.y);
 
 		Host.Launch();
