@@ -41,8 +41,9 @@ public static class Host {
 		Load("SplashScene");
 	}
 
-	/// <summary>Destroys the old scene's objects, builds the new one's, then Awake and Start.</summary>
+	/// <summary>Destroys the old scene's objects (OnDestroy), builds the new one's, then Awake and Start.</summary>
 	public static void Load(string sceneName) {
+		Send("OnDestroy");
 		GameObject.scene.Clear();
 		Application.loadedLevelName = sceneName;
 		scenes[sceneName]();

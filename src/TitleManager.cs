@@ -172,6 +172,10 @@ public class TitleManager : MonoBehaviour {
 
 
 	}
+
+	void OnDestroy () {
+		Everyplay.ReadyForRecording -= OnReadyForRecording;
+	}
 		
 	public void OnReadyForRecording (bool enabled) {
 
