@@ -41,45 +41,49 @@ public class BanCheck : MonoBehaviour
 
     IEnumerator GetBanUserId()
     {
-        UnityWebRequest request = UnityWebRequest.Get("https://config.example/ban.txt");
-        yield return request.Send();
-        // On a network error or a non-200 reply nothing is saved, so the previously stored list
-        // and the "checked" flag stay as they were.
-        if (request.isError)
+        using (UnityWebRequest request = UnityWebRequest.Get("https://config.example/ban.txt"))
         {
-            Debug.Log(request.error);
-        }
-        else
-        {
-            // Show results as text
-            if (request.responseCode == 200)
+            yield return request.Send();
+            // On a network error or a non-200 reply nothing is saved, so the previously stored list
+            // and the "checked" flag stay as they were.
+            if (request.isError)
             {
-              string text = request.downloadHandler.text;
-              Debug.Log(text);
-              ObscuredPrefs.SetString("ban_user", text);
-              checkBan(text);
-              ObscuredPrefs.SetBool("checked", true);
+                Debug.Log(request.error);
+            }
+            else
+            {
+                // Show results as text
+                if (request.responseCode == 200)
+                {
+                  string text = request.downloadHandler.text;
+                  Debug.Log(text);
+                  ObscuredPrefs.SetString("ban_user", text);
+                  checkBan(text);
+                  ObscuredPrefs.SetBool("checked", true);
+                }
             }
         }
     }
 
     IEnumerator GetNameBanUserId()
     {
-        UnityWebRequest request = UnityWebRequest.Get("https://config.example/nameban.txt");
-        yield return request.Send();
-        if (request.isError)
+        using (UnityWebRequest request = UnityWebRequest.Get("https://config.example/nameban.txt"))
         {
-            Debug.Log(request.error);
-        }
-        else
-        {
-            // Show results as text
-            if (request.responseCode == 200)
+            yield return request.Send();
+            if (request.isError)
             {
-              string text = request.downloadHandler.text;
-              Debug.Log(text);
-              // The name list is only stored here and is not checked in this class.
-              ObscuredPrefs.SetString("nameban_user", text);
+                Debug.Log(request.error);
+            }
+            else
+            {
+                // Show results as text
+                if (request.responseCode == 200)
+                {
+                  string text = request.downloadHandler.text;
+                  Debug.Log(text);
+                  // The name list is only stored here and is not checked in this class.
+                  ObscuredPrefs.SetString("nameban_user", text);
+                }
             }
         }
     }
