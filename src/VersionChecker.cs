@@ -46,22 +46,20 @@ public class VersionChecker : MonoBehaviour {
 				Debug.Log (request.error);
 			} else if (request.responseCode == 200) {
 
-				string builds = request.downloadHandler.text;
-				if (builds == string.Empty) {
+				string serverVersion = request.downloadHandler.text;
+				if (serverVersion == string.Empty) {
 					yield break;
 				}
 				Debug.Log ("version=" + Application.version);
-				Debug.Log (builds);
+				Debug.Log (serverVersion);
 
 
-				string serverVersion = builds;
 				// Both versions are compared as floats, so "1.10" reads as 1.1 and ranks below
 				// "1.9". A value like "1.2.3" makes float.Parse throw.
-				float version = float.Parse (builds);
+				float version = float.Parse (serverVersion);
 				Debug.Log (version);
 
-				string iosVersion = Application.version.ToString ();
-				float codeVersion = float.Parse (iosVersion);
+				float codeVersion = float.Parse (Application.version);
 				Debug.Log (codeVersion);
 
 				if (version > codeVersion) {
