@@ -57,8 +57,8 @@ public class TitleManager : MonoBehaviour {
 				ObscuredPrefs.SetInt ("Rating", 1700);
 			} 
 
-			int rankLevel = ObscuredPrefs.GetInt ("Rensyo", 0);
-			if (rankLevel > 10) {
+			int winningStreak = ObscuredPrefs.GetInt ("Rensyo", 0);
+			if (winningStreak > 10) {
 				ObscuredPrefs.SetInt ("Rensyo", 10);
 			}
 
@@ -118,8 +118,8 @@ public class TitleManager : MonoBehaviour {
 		PhotonNetwork.Disconnect();
 
 		// ゲームセンターにログインしていない場合はログインする
-		bool isLogin =  ObscuredPrefs.GetBool("GameCenterLoginChecked",false);
-		if (isLogin == false) {
+		bool loginChecked =  ObscuredPrefs.GetBool("GameCenterLoginChecked",false);
+		if (loginChecked == false) {
 
 			RankingUtility.Auth (null);
 
