@@ -196,14 +196,14 @@ public class TitleManager : MonoBehaviour {
 		PlayerPrefs.SetFloat("soundvolume",soundvolume) ;
 		Debug.Log(soundvolume);
 		if(isIPad) {
-			playButtoniPad.GetComponent<AudioSource> ().volume = 1f * soundvolume;
+			playButtoniPad.GetComponent<AudioSource> ().volume = soundvolume;
 		}else {
-			playButton.GetComponent<AudioSource> ().volume = 1f * soundvolume;
+			playButton.GetComponent<AudioSource> ().volume = soundvolume;
 		}
-		rankingButton.GetComponent<AudioSource> ().volume = 1f * soundvolume;
-		GameObject.Find("BubbleButtonSound").GetComponent<AudioSource> ().volume = 1f * soundvolume;
+		rankingButton.GetComponent<AudioSource> ().volume = soundvolume;
+		GameObject.Find("BubbleButtonSound").GetComponent<AudioSource> ().volume = soundvolume;
 	
-		GameObject.Find("ButtonSound").GetComponent<AudioSource> ().volume = 1f * soundvolume;
+		GameObject.Find("ButtonSound").GetComponent<AudioSource> ().volume = soundvolume;
 	}
 
 
