@@ -7,8 +7,8 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class EmptyManager : MonoBehaviour
 {
-    private float publishDelta;
-    private float publishCheckInterval = 1f;
+    private float reloadDelta;
+    private float reloadInterval = 1f;
     // Use this for initialization
     void Start()
     {
@@ -34,13 +34,13 @@ public class EmptyManager : MonoBehaviour
             SceneManager.LoadScene("TitleScene");
         }
 
-        publishDelta += Time.deltaTime;
+        reloadDelta += Time.deltaTime;
         // Once more than 1 second has built up, TitleScene is loaded again whether or not the
         // splash screen is showing.
-        if (publishDelta > publishCheckInterval)
+        if (reloadDelta > reloadInterval)
         {
             SceneManager.LoadScene("TitleScene");
-            publishDelta = 0.0f;
+            reloadDelta = 0.0f;
         }
 
       }
