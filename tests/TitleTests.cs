@@ -1,4 +1,4 @@
-// The splash and title jobs, a test each, then the rules that they rest on.
+// The splash and title screens: a test for each thing they do, then the rules that they rest on.
 using System;
 using System.Reflection;
 using System.Text.RegularExpressions;
